@@ -7,7 +7,7 @@ namespace QuakeText
 {
     public partial class MainForm : Form
     {
-        private const string P2PquakeApiUrl = "https://api.p2pquake.net/v2/history?codes=551&codes=552&limit=5";
+        private readonly string P2PquakeApiUrl = (Environment.GetEnvironmentVariable("P2PQUAKE_API_URL") ?? "https://api.p2pquake.net") + "/v2/history?codes=551&codes=552&limit=5";
 
         /// <summary>
         /// One client is shared by every tick rather than created per request.
