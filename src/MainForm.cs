@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -31,9 +32,9 @@ namespace QuakeText
 
         /// <summary>
         /// Raised by the Earthquake timer on the UI thread. After each await, execution resumes
-        /// there, so the controls can be updated directly. Any exception, including an empty feed
-        /// array, ends up in the catch and shows a dialog, so a persistent failure can raise one
-        /// dialog per tick.
+        /// there, so the controls can be updated directly. Any exception, including a feed with no
+        /// earthquake report, ends up in the catch and shows a dialog; the timer is stopped while
+        /// it is open, so a persistent failure shows one dialog at a time.
         /// </summary>
         private async void Text_Tick(object sender, EventArgs e)
         {
@@ -47,9 +48,9 @@ namespace QuakeText
                 
                 // Parse the JSON
                 JArray json = JArray.Parse(responseBody);
+                // Tsunami reports (code 552) carry no earthquake; the newest earthquake report is read.
+                json = new JArray(json.Where(report => report["earthquake"] is JObject));
 
-                // Only the first element of the returned array is read; the other entries from
-                // limit=5 are ignored.
                 string hypocenter = json[0]["earthquake"]["hypocenter"]["name"].ToString();
                 string depth = json[0]["earthquake"]["hypocenter"]["depth"].ToString();
                 string magnitude = json[0]["earthquake"]["hypocenter"]["magnitude"].ToString();
@@ -139,7 +140,9 @@ namespace QuakeText
             }
             catch (Exception ex)
             {
+                Earthquake.Stop();
                 MessageBox.Show($"Error fetching data: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Earthquake.Start();
             }
         }
 
@@ -161,11 +164,13 @@ namespace QuakeText
 
         private void TextInfo_TextChanged(object sender, EventArgs e)
         {
-           // This runs on any text change, including edits typed by the user.
+           // This runs on any text change, including edits typed by the user, whose selection is kept.
            if (checkBox1.Checked)
             {
+                int start = TextInfo.SelectionStart, length = TextInfo.SelectionLength;
                 TextInfo.SelectAll();
                 TextInfo.Copy();
+                TextInfo.Select(start, length);
             }
         }
 

@@ -49,6 +49,7 @@ namespace QuakeText.Tests
     {
         private readonly StubServer stub;
         private string dialog;
+        private bool fetchesWhileDialogOpen;
 
         public EarthquakeTests(StubServer stub)
         {
@@ -73,6 +74,7 @@ namespace QuakeText.Tests
                         if (open.Modal)
                         {
                             dialog = open.Text;
+                            fetchesWhileDialogOpen = Member<Timer>("Earthquake").Enabled;
                             open.Close();
                             return;
                         }
@@ -90,7 +92,8 @@ namespace QuakeText.Tests
         {
             string text = Tick(
                 Report(551, "2026/12/01 08:00:00", "千葉県北西部", "4.6", 30, "Checking"),
-                Report(552, "2026/12/12 21:42:00", "石川県能登地方", "5", 45, "None"),
+                Report(551, "2026/12/12 21:42:00", "石川県能登地方", "5", 45, "None"),
+                "{\"code\":552,\"cancelled\":false,\"areas\":[{\"grade\":\"Watch\",\"name\":\"石川県能登\"}]}",
                 Report(554, "2026/12/13 09:03:00", "宮城県沖", "6.1", 50, "Watch"));
             Assert.Equal("地震についての情報です。\r\n12月12日21時42分頃●●地方で最大震度5弱を観測する地震がありました。\r\n震源地は石川県能登地方で震源の深さは10Km、地震の規模を示すマグニチ\r\nュードは5.0とされています。\r\nこの地震による津波の心配はありません", text);
         }
@@ -119,6 +122,8 @@ namespace QuakeText.Tests
         {
             Assert.Equal("", Tick());
             Assert.Equal("Error", dialog);
+            Assert.False(fetchesWhileDialogOpen);
+            Assert.True(Member<Timer>("Earthquake").Enabled);
         }
     }
 }

@@ -59,9 +59,13 @@ namespace QuakeText.Tests
             autoCopy.Checked = true;
             text.Text = "新しい情報";
             Assert.Equal("新しい情報", Clipboard.GetText());
+            text.Select(text.TextLength, 0);
+            text.SelectedText = "を";
+            text.SelectedText = "追加";
+            Assert.Equal("新しい情報を追加", Clipboard.GetText());
             autoCopy.Checked = false;
             text.Text = "次の情報";
-            Assert.Equal("新しい情報", Clipboard.GetText());
+            Assert.Equal("新しい情報を追加", Clipboard.GetText());
         }
 
         [Fact]
