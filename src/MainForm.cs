@@ -60,10 +60,8 @@ namespace QuakeText
                 string domesticTsunami = json[0]["earthquake"]["domesticTsunami"].ToString();
                 string tsunamiWarning = "";
 
-                string tsunami = domesticTsunami;
-                
                 // A value not listed here leaves the tsunami sentence empty.
-                switch (tsunami)
+                switch (domesticTsunami)
                 {
                     case "None":
                         tsunamiWarning = "この地震による津波の心配はありません";
@@ -95,10 +93,9 @@ namespace QuakeText
 
                 string scale = "";
 
-                string emax = maxScale;
                 // Converts the feed's numeric scale codes to seismic intensity labels, e.g. 45
                 // becomes "5弱". Any other code leaves the label blank.
-                switch (emax)
+                switch (maxScale)
                 {
                     case "10":
                         scale = "1";
