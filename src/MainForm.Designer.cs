@@ -51,7 +51,7 @@ namespace QuakeText
             // Earthquake
             // 
             this.Earthquake.Interval = 10000;
-            this.Earthquake.Tick += new System.EventHandler(this.Text_Tick);
+            this.Earthquake.Tick += new System.EventHandler(this.Earthquake_Tick);
             // 
             // label1
             // 

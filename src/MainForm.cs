@@ -36,7 +36,7 @@ namespace QuakeText
         /// earthquake report, ends up in the catch and shows a dialog; the timer is stopped while
         /// it is open, so a persistent failure shows one dialog at a time.
         /// </summary>
-        private async void Text_Tick(object sender, EventArgs e)
+        private async void Earthquake_Tick(object sender, EventArgs e)
         {
             Loading.Enabled = true;
 

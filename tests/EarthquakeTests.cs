@@ -81,7 +81,7 @@ namespace QuakeText.Tests
                     }
                 };
                 closer.Start();
-                typeof(MainForm).GetMethod("Text_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                typeof(MainForm).GetMethod("Earthquake_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
                 PumpUntil(() => text.Text != "" || dialog != null);
             }
             return text.Text;
